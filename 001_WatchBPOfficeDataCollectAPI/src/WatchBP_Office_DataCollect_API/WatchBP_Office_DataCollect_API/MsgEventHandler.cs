@@ -1,0 +1,4 @@
+namespace WatchBPOffice
+{
+    public delegate void MsgEventHandler(object sender, MsgEventArgs args);
+}

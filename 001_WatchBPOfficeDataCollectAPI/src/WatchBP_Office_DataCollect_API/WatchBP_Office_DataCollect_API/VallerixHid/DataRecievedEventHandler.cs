@@ -1,0 +1,4 @@
+namespace WatchBPOffice.VallerixHid
+{
+    internal delegate void DataRecievedEventHandler(object sender, DataRecievedEventArgs args);
+}

@@ -1,0 +1,4 @@
+namespace WatchBPOffice.VallerixHid
+{
+    internal delegate void DataSendEventHandler(object sender, DataSendEventArgs args);
+}
