@@ -115,7 +115,7 @@ namespace WatchBPOfficeDemo
 
                 switch (watchBPOfficeHid.MsgType)
                 {
-                    case WatchBPOfficeHid.MsgTypeEnum.error:
+                    case WatchBPOfficeHid.MsgTypeEnum.Err:
                         currentDataType = DataTypeEnum.error;
 
                         for (int i = 0; i < e.rawData.Length; i++)
@@ -184,44 +184,44 @@ namespace WatchBPOfficeDemo
         private void btn_leftArm_Click(object sender, EventArgs e)
         {
             if (watchBPOfficeHid.CanCommunication)
-                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.leftArm);
+                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.SelectLeftArm);
         }
 
         private void btn_rightArm_Click(object sender, EventArgs e)
         {
             if (watchBPOfficeHid.CanCommunication)
-                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.rightArm);
+                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.SelectRightArm);
         }
 
         private void btn_screen_Click(object sender, EventArgs e)
         {
             if (watchBPOfficeHid.CanCommunication)
-                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.screenMode);
+                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.SelectScreen);
         }
 
         private void btn_abi_Click(object sender, EventArgs e)
         {
             if (watchBPOfficeHid.CanCommunication)
-                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.abiMode);
+                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.SelectABI);
         }
 
         private void btn_hideData_Click(object sender, EventArgs e)
         {
             if (watchBPOfficeHid.CanCommunication)
-                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.hideData);
+                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.HideData);
         }
 
         private void btn_showData_Click(object sender, EventArgs e)
         {
             if (watchBPOfficeHid.CanCommunication)
-                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.showData);
+                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.CancelHideData);
         }
 
         private void btn_start_Click(object sender, EventArgs e)
         {
             if (watchBPOfficeHid.CanCommunication)
             {
-                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.start);
+                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.Start);
 
                 changeFunBtnStatus(false);
             }
@@ -229,7 +229,7 @@ namespace WatchBPOfficeDemo
 
         private void changeFunBtnStatus(bool status)
         {
-            if (currentDeviceName != DeviceNameEnum.longAfib4 && currentDeviceName != DeviceNameEnum.shortAfib4)
+            if (currentDeviceName != DeviceNameEnum.BT0c2 && currentDeviceName != DeviceNameEnum.BT032)
                 btn_abi.Enabled = status;
 
             btn_hideData.Enabled = status;
@@ -245,7 +245,7 @@ namespace WatchBPOfficeDemo
         {
             if (watchBPOfficeHid.CanCommunication)
             {
-                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.stop);
+                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.Stop);
 
                 changeFunBtnStatus(true);
             }
@@ -270,7 +270,7 @@ namespace WatchBPOfficeDemo
 
         private void btn_version_Click(object sender, EventArgs e)
         {
-            watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.version);
+            watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.RequestDeviceVer);
         }
 
         private void btn_decode_Click(object sender, EventArgs e)
@@ -288,7 +288,7 @@ namespace WatchBPOfficeDemo
                 switch (processDic[i + 1])
                 {
                     case DataTypeEnum.BPData:
-                        if (DataParser.ParseData(rawDataLst[i], currentDeviceName, ref data))
+                        if (DataParser.ParseData(rawDataLst[i], currentDeviceName, out data))
                         {
                             switch (data.Index.Mode)
                             {
@@ -300,7 +300,7 @@ namespace WatchBPOfficeDemo
                                         data.Index.Afib, data.AvgIndex.Afib) + Environment.NewLine + Environment.NewLine;
                                     break;
                                 case "2":
-                                    if (currentDeviceName == DeviceNameEnum.halfCentral4)
+                                    if (currentDeviceName == DeviceNameEnum.BT040)
                                         tb_data.Text += string.Format("L_Sys:{0}, L_Dia:{1}, L_MAP:{2}, L_PP:{3}, R_Sys:{4}, R_Dia:{5}, R_MAP:{6}, R_PP:{7}, Pulse:{8}, " +
                                             "L_Avg_Sys:{9}, L_Avg_Dia:{10}, L_Avg_MAP:{11},L_Avg_PP:{12}, R_Avg_Sys:{13}, R_Avg_Dia:{14}, R_Avg_MAP:{15},R_Avg_PP:{16}, Avg_Pulse:{17}, L_CBP:{18}, L_CPP:{19}, R_CBP:{20}, R_CPP:{21}, " +
                                             "L_Avg_CBP:{22}, L_Avg_CPP:{23}, R_Avg_CBP:{24}, R_Avg_CPP:{25}",
@@ -335,7 +335,7 @@ namespace WatchBPOfficeDemo
                         }
                         break;
                     case DataTypeEnum.deviceName:
-                        if (DataParser.ParseDeviceName(rawDataLst[i], ref deviceName))
+                        if (DataParser.ParseDeviceName(rawDataLst[i], out deviceName))
                         {
                             tb_data.Text += deviceName + Environment.NewLine + Environment.NewLine;
                         }
@@ -347,7 +347,7 @@ namespace WatchBPOfficeDemo
                         switch (deviceName)
                         {
                             case "BT040":
-                                currentDeviceName = DeviceNameEnum.halfCentral4;
+                                currentDeviceName = DeviceNameEnum.BT040;
                                 lb_status.Text = "WatchBP Office Central Connected!";
                                 lb_status.ForeColor = Color.Blue;
                                 watchBPOfficeHid.dataTransferHid = new DataCommCentralHid(watchBPOfficeHid);
@@ -359,7 +359,7 @@ namespace WatchBPOfficeDemo
                                 }
                                 break;
                             case "BT0c0":
-                                currentDeviceName = DeviceNameEnum.longAbi4;
+                                currentDeviceName = DeviceNameEnum.BT0c0;
                                 lb_status.Text = "WatchBP Office ABI Connected!";
                                 lb_status.ForeColor = Color.Blue;
                                 watchBPOfficeHid.dataTransferHid = new DataCommABIAfibHid(watchBPOfficeHid);
@@ -371,7 +371,7 @@ namespace WatchBPOfficeDemo
                                 }
                                 break;
                             case "BT030":
-                                currentDeviceName = DeviceNameEnum.shortAbi4;
+                                currentDeviceName = DeviceNameEnum.BT030;
                                 lb_status.Text = "WatchBP Office ABI Connected!";
                                 lb_status.ForeColor = Color.Blue;
                                 watchBPOfficeHid.dataTransferHid = new DataCommABIAfibHid(watchBPOfficeHid);
@@ -383,7 +383,7 @@ namespace WatchBPOfficeDemo
                                 }
                                 break;
                             case "BT0c2":
-                                currentDeviceName = DeviceNameEnum.longAfib4;
+                                currentDeviceName = DeviceNameEnum.BT0c2;
                                 lb_status.Text = "WatchBP Office Afib Connected!";
                                 lb_status.ForeColor = Color.Blue;
                                 watchBPOfficeHid.dataTransferHid = new DataCommABIAfibHid(watchBPOfficeHid);
@@ -396,7 +396,7 @@ namespace WatchBPOfficeDemo
                                 }
                                 break;
                             case "BT032":
-                                currentDeviceName = DeviceNameEnum.shortAfib4;
+                                currentDeviceName = DeviceNameEnum.BT032;
                                 lb_status.Text = "WatchBP Office Afib Connected!";
                                 lb_status.ForeColor = Color.Blue;
                                 watchBPOfficeHid.dataTransferHid = new DataCommABIAfibHid(watchBPOfficeHid);
