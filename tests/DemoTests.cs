@@ -52,6 +52,7 @@ namespace WatchBPOfficeTests
 
             this.Get<Button>("btn_decode").PerformClick();
             Assert.Contains(reading, this.Get<TextBox>("tb_data").Text);
+            Assert.Contains("PASSPASSPASSLEARLEARLEAR", this.Get<TextBox>("tb_data").Text);
         }
 
         [Fact]
@@ -88,6 +89,11 @@ namespace WatchBPOfficeTests
 
             this.Measure("L_Sys:125, L_Dia:82, L_MAP:96, L_PP:43, R_Sys:121");
             Assert.False(this.Get<Button>("btn_abi").Enabled);
+
+            this.Get<Button>("btn_start").PerformClick();
+            this.Get<Button>("btn_stop").PerformClick();
+            Assert.True(this.Get<Button>("btn_start").Enabled && this.Get<Button>("btn_leftArm").Enabled);
+            this.Until(() => this.Get<TextBox>("tb_rawData").Text.Contains("4F  55  54  54"));
 
             this.Plug(null);
             Assert.Equal("Disconnected!", status.Text);

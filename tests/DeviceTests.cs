@@ -103,16 +103,36 @@ namespace WatchBPOfficeTests
         }
 
         [Fact]
-        public void Mode_and_hide_commands_give_their_replies()
+        public void Mode_hide_and_stop_commands_send_their_byte_and_give_their_replies()
+        {
+            WatchBPOfficeDevice device = this.Plug("BT040");
+            object[,] commands =
+            {
+                { WatchBPOfficeHid.CmdEnum.SelectLeftArm, 0x30, "measureType PASSPASSPASSLEARLEARLEAR" },
+                { WatchBPOfficeHid.CmdEnum.SelectRightArm, 0x31, "measureType PASSPASSPASSRIARRIARRIAR" },
+                { WatchBPOfficeHid.CmdEnum.SelectScreen, 0x32, "measureType PASSPASSPASSTWARTWARTWAR" },
+                { WatchBPOfficeHid.CmdEnum.SelectABI, 0x35, "measureType PASSPASSPASSABIXABIXABIX" },
+                { WatchBPOfficeHid.CmdEnum.HideData, 0x33, "deviceStatus PASSPASSPASSHIDEHIDEHIDE" },
+                { WatchBPOfficeHid.CmdEnum.CancelHideData, 0x34, "deviceStatus PASSPASSPASSNOHINOHINOHI" },
+                { WatchBPOfficeHid.CmdEnum.Stop, 0x21, "deviceStatus PASSPASSPASSOUTTOUTTOUTT" }
+            };
+
+            for (int i = 0; i < commands.GetLength(0); i++)
+            {
+                this.hid.WriteCmd((WatchBPOfficeHid.CmdEnum)commands[i, 0]);
+                Assert.Equal(commands[i, 2], this.Next());
+                Assert.Equal(new byte[] { 0x00, 0x04, 0x12, 0x16, 0x18, (byte)(int)commands[i, 1], 0x00, 0x00, 0x00 }, device.Received[i]);
+            }
+        }
+
+        [Fact]
+        public void Bytes_that_begin_no_known_message_are_dropped()
         {
             this.Plug("BT040");
+            this.hid.usb.RaiseDataRecieved(new byte[] { 0x00, 0xF5, 0x58, 0x58, 0x58, 0x58, 0x58 });
 
             this.hid.WriteCmd(WatchBPOfficeHid.CmdEnum.SelectLeftArm);
             Assert.Equal("measureType PASSPASSPASSLEARLEARLEAR", this.Next());
-            this.hid.WriteCmd(WatchBPOfficeHid.CmdEnum.HideData);
-            Assert.Equal("deviceStatus PASSPASSPASSHIDEHIDEHIDE", this.Next());
-            this.hid.WriteCmd(WatchBPOfficeHid.CmdEnum.Stop);
-            Assert.Equal("deviceStatus PASSPASSPASSOUTTOUTTOUTT", this.Next());
         }
 
         [Theory]
