@@ -107,34 +107,29 @@ namespace WatchBPOffice.Stubs
         }
 
         /// <summary>
+        /// The word that answers each mode, hide, show and stop command after PASSPASSPASS, three times.
+        /// </summary>
+        private static readonly Dictionary<byte, string> Acks = new Dictionary<byte, string>
+        {
+            { 0x30, "LEAR" }, { 0x31, "RIAR" }, { 0x32, "TWAR" }, { 0x35, "ABIX" }, { 0x33, "HIDE" }, { 0x34, "NOHI" }, { 0x21, "OUTT" }
+        };
+
+        /// <summary>
         /// The messages that answer the output report with command cmd.
         /// </summary>
         internal string[] Answer(byte cmd)
         {
+            string ack;
             switch (cmd)
             {
                 case 0x3E:
                     return new string[] { NameMessage(this.Name) };
-                case 0x30:
-                    return new string[] { "PASSPASSPASSLEARLEARLEAR" };
-                case 0x31:
-                    return new string[] { "PASSPASSPASSRIARRIARRIAR" };
-                case 0x32:
-                    return new string[] { "PASSPASSPASSTWARTWARTWAR" };
-                case 0x35:
-                    return new string[] { "PASSPASSPASSABIXABIXABIX" };
-                case 0x33:
-                    return new string[] { "PASSPASSPASSHIDEHIDEHIDE" };
-                case 0x34:
-                    return new string[] { "PASSPASSPASSNOHINOHINOHI" };
                 case 0x25:
                     return new string[] { "PASSPASSPASSRESTRESTREST", "PUMPPUMPPUMP",
                         this.ErrorCode == null ? DataFrame(this.Name, this.Reading, this.RecommendedArm) : ErrorFrame(this.Name, this.ErrorCode),
                         "OVEROVEROVER" };
-                case 0x21:
-                    return new string[] { "PASSPASSPASSOUTTOUTTOUTT" };
                 default:
-                    return new string[0];
+                    return Acks.TryGetValue(cmd, out ack) ? new string[] { "PASSPASSPASS" + ack + ack + ack } : new string[0];
             }
         }
 
