@@ -20,7 +20,7 @@ namespace WatchBPOfficeTests
         internal static readonly byte[] CentralReading =
         {
             120, 80, 93, 40, 111, 31, 130, 85, 100, 45, 120, 35, 72, 0x40, 1, 12,
-            118, 78, 91, 40, 109, 31, 128, 84, 99, 44, 117, 33, 70, 0x40, 1, 10
+            118, 78, 91, 40, 109, 31, 128, 84, 99, 44, 117, 33, 70, 0x40, 1, 5
         };
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace WatchBPOfficeTests
         /// </summary>
         internal static readonly byte[] AbiReading =
         {
-            125, 82, 96, 43, 121, 79, 92, 42, 66, 0xAB, 0, 95,
+            125, 82, 96, 43, 121, 79, 92, 42, 66, 0xAB, 1, 5,
             124, 81, 95, 43, 120, 78, 92, 42, 65, 0x40, 0, 97
         };
 
@@ -47,17 +47,20 @@ namespace WatchBPOfficeTests
             }
         }
 
-        [Fact]
-        public void ParseData_decodes_a_BT040_frame_of_222_bytes()
+        [Theory]
+        [InlineData("")]
+        [InlineData("PASSPASSPASS")]
+        [InlineData("PASSPASSPASSPASSPASSPASS")]
+        public void ParseData_decodes_a_BT040_frame_of_222_234_or_246_bytes(string before)
         {
             Data data;
-            Assert.True(DataParser.ParseData(Bytes(WatchBPOfficeDevice.DataFrame("BT040", CentralReading, "RIAR")), DeviceNameEnum.BT040, out data));
+            Assert.True(DataParser.ParseData(Bytes(before + WatchBPOfficeDevice.DataFrame("BT040", CentralReading, "RIAR")), DeviceNameEnum.BT040, out data));
 
             Assert.Equal(new string[] { "120", "80", "93", "40", "111", "31", "84" }, new string[] { data.L_Sys, data.L_Dia, data.L_MAP, data.L_PP, data.L_CBP, data.L_CPP, data.L_cDia });
             Assert.Equal(new string[] { "130", "85", "100", "45", "120", "35", "90", "72" }, new string[] { data.R_Sys, data.R_Dia, data.R_MAP, data.R_PP, data.R_CBP, data.R_CPP, data.R_cDia, data.Pulse });
             Assert.Equal(new string[] { "118", "78", "91", "40", "109", "31", "82" }, new string[] { data.Avg_L_Sys, data.Avg_L_Dia, data.Avg_L_MAP, data.Avg_L_PP, data.Avg_L_CBP, data.Avg_L_CPP, data.Avg_L_cDia });
             Assert.Equal(new string[] { "128", "84", "99", "44", "117", "33", "90", "70" }, new string[] { data.Avg_R_Sys, data.Avg_R_Dia, data.Avg_R_MAP, data.Avg_R_PP, data.Avg_R_CBP, data.Avg_R_CPP, data.Avg_R_cDia, data.Avg_Pulse });
-            Assert.Equal(new string[] { "1.12", "1.10" }, new string[] { data.ABI, data.Avg_ABI });
+            Assert.Equal(new string[] { "1.12", "1.05" }, new string[] { data.ABI, data.Avg_ABI });
             Assert.Equal("1", data.Index.Mode);
             Assert.Equal(new string[] { "10", "5", "10", "6" }, new string[] { data.sIAD, data.dIAD, data.Avg_sIAD, data.Avg_dIAD });
             Assert.Equal(Data.RecomArmEnum.rightArm, data.RecommendedArm);
@@ -73,7 +76,7 @@ namespace WatchBPOfficeTests
             Assert.Equal(new string[] { "124", "81", "95", "43", "120", "78", "92", "42", "65" }, new string[] { data.Avg_L_Sys, data.Avg_L_Dia, data.Avg_L_MAP, data.Avg_L_PP, data.Avg_R_Sys, data.Avg_R_Dia, data.Avg_R_MAP, data.Avg_R_PP, data.Avg_Pulse });
             Assert.Equal(new string[] { "2", "2", "1", "0", "3" }, new string[] { data.Index.Mode, data.Index.Set_SYM, data.Index.Afib, data.Index.PAD, data.Index.MeasureTimes });
             Assert.Equal(new string[] { "1", "0", "0", "0", "0" }, new string[] { data.AvgIndex.Mode, data.AvgIndex.Set_SYM, data.AvgIndex.Afib, data.AvgIndex.PAD, data.AvgIndex.MeasureTimes });
-            Assert.Equal(new string[] { "0.95", "0.97" }, new string[] { data.ABI, data.Avg_ABI });
+            Assert.Equal(new string[] { "1.05", "0.97" }, new string[] { data.ABI, data.Avg_ABI });
             Assert.Null(data.sIAD);
             Assert.Equal(Data.RecomArmEnum.leftArm, data.RecommendedArm);
         }

@@ -81,8 +81,7 @@ namespace WatchBPOfficeTests
             Assert.False(this.Get<Button>("btn_start").Enabled || this.Get<Button>("btn_stop").Enabled);
 
             this.Plug(new WatchBPOfficeDevice { Name = "BT0c2", Reading = DecodeTests.AbiReading });
-            this.Get<Button>("btn_version").PerformClick();
-            this.Until(() => this.Get<TextBox>("tb_rawData").Text.Length > 0);
+            Sdk.Send(this.Get<WatchBPOfficeHid>("watchBPOfficeHid"), "PASSPASSPASS" + WatchBPOfficeDevice.NameMessage("BT0c2"));
             this.Get<Button>("btn_decode").PerformClick();
             Assert.Equal("WatchBP Office Afib Connected!", status.Text);
             Assert.False(this.Get<Button>("btn_abi").Enabled);

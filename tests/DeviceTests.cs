@@ -33,6 +33,21 @@ namespace WatchBPOfficeTests
             timer.Interval = 5000;
             typeof(WatchBPOfficeHid).GetField("timer", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, timer);
         }
+
+        /// <summary>
+        /// The message as the device's input reports, read by the port.
+        /// </summary>
+        internal static void Send(WatchBPOfficeHid hid, string message)
+        {
+            byte[] bytes = Encoding.ASCII.GetBytes(message);
+            for (int start = 0; start < bytes.Length; start += 9)
+            {
+                byte[] report = new byte[64];
+                report[1] = (byte)(0xF0 + Math.Min(9, bytes.Length - start));
+                Array.Copy(bytes, start, report, 2, Math.Min(9, bytes.Length - start));
+                hid.usb.RaiseDataRecieved(report);
+            }
+        }
     }
 
     public class DeviceTests
@@ -160,7 +175,7 @@ namespace WatchBPOfficeTests
         }
 
         [Fact]
-        public void An_error_code_gives_ParseErr_message_for_each_handler()
+        public void An_error_code_gives_ParseErr_message_for_each_handler_with_or_without_a_message_before_it()
         {
             this.Plug("BT040").ErrorCode = "02";
             this.hid.WriteCmd(WatchBPOfficeHid.CmdEnum.Start);
@@ -168,6 +183,8 @@ namespace WatchBPOfficeTests
             this.Next();
             Assert.Equal("Err Left: Err02, Right: Err02", this.Next());
             Assert.Equal("deviceStatus OVEROVEROVER", this.Next());
+            Sdk.Send(this.hid, "PASSPASSPASS" + WatchBPOfficeDevice.ErrorFrame("BT040", "02"));
+            Assert.Equal("Err Left: Err02, Right: Err02", this.Next());
 
             this.Plug(null);
             this.Plug("BT0c2").ErrorCode = "03";
@@ -175,6 +192,9 @@ namespace WatchBPOfficeTests
             this.hid.WriteCmd(WatchBPOfficeHid.CmdEnum.Start);
             this.Next();
             this.Next();
+            Assert.Equal("Err Left: Err03, Right: Err", this.Next());
+            this.Next();
+            Sdk.Send(this.hid, "PASSPASSPASS" + WatchBPOfficeDevice.ErrorFrame("BT0c2", "03"));
             Assert.Equal("Err Left: Err03, Right: Err", this.Next());
         }
     }

@@ -63,11 +63,11 @@ namespace WatchBPOffice
 
         private CmdEnum CommandType { get; set; }
 
-        private bool isTimeOut = false;
+        private volatile bool isTimeOut = false;
 
         private WatchBPOffice.Decode.Data data = new WatchBPOffice.Decode.Data();
 
-        private bool isBusy = false;
+        private volatile bool isBusy = false;
 
         /// <summary>
         /// Device Status

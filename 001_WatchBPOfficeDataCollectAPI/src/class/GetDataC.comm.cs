@@ -37,7 +37,7 @@ namespace WatchBPOffice
 
                 if (returnMsg_1.IndexOf("Err") != -1)
                 {
-                    DataParser.ParseErr(rawData, 0, 12, out str);
+                    DataParser.ParseErr(rawData, 12, 24, out str);
                     watchBPOfficeHid.Initiation();
 
                     if (watchBPOfficeHid.Flags.isOver) { watchBPOfficeHid.Flags.isOver = false; }

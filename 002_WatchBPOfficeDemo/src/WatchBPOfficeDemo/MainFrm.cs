@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using WatchBPOffice;
 using WatchBPOffice.Decode;
@@ -335,7 +336,7 @@ namespace WatchBPOfficeDemo
                         }
                         break;
                     case DataTypeEnum.deviceName:
-                        if (DataParser.ParseDeviceName(rawDataLst[i], out deviceName))
+                        if (DataParser.ParseDeviceName(rawDataLst[i].Skip(rawDataLst[i].Length - 87).ToArray(), out deviceName))
                         {
                             tb_data.Text += deviceName + Environment.NewLine + Environment.NewLine;
                         }
@@ -432,6 +433,7 @@ namespace WatchBPOfficeDemo
                 watchBPOfficeHid.InitWatchBPSDK(tb_key.Text);
 
                 InitWatchBPOfficeHid();
+                watchBPOfficeHid.RegisterHandle(this.Handle);
 
                 btn_version.Enabled = true;
                 tb_key.ReadOnly = true;

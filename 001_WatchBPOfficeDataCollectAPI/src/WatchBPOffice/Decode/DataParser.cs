@@ -214,7 +214,7 @@ namespace WatchBPOffice.Decode
                             String highValue = FormatTransfer.HexToASCComb(dataAry, 32, 33);
                             String lowValue = FormatTransfer.HexToASCComb(dataAry, 34, 35);
 
-                            String highLowValue = highValue + lowValue;
+                            String highLowValue = highValue + lowValue.PadLeft(2, '0');
                             Int32 highLowInt = Convert.ToInt32(highLowValue);
 
                             if (highLowInt != 0)
@@ -293,7 +293,7 @@ namespace WatchBPOffice.Decode
                             String Avg_highValue = FormatTransfer.HexToASCComb(dataAry, 68, 69);
                             String Avg_lowValue = FormatTransfer.HexToASCComb(dataAry, 70, 71);
 
-                            String Avg_highLowValue = Avg_highValue + Avg_lowValue;
+                            String Avg_highLowValue = Avg_highValue + Avg_lowValue.PadLeft(2, '0');
                             Int32 Avg_highLowInt = Convert.ToInt32(Avg_highLowValue);
 
                             if (Avg_highLowInt != 0)
@@ -344,7 +344,7 @@ namespace WatchBPOffice.Decode
                             String highValue = FormatTransfer.HexToASCComb(dataAry, 24, 25);
                             String lowValue = FormatTransfer.HexToASCComb(dataAry, 26, 27);
 
-                            String highLowValue = highValue + lowValue;
+                            String highLowValue = highValue + lowValue.PadLeft(2, '0');
                             Int32 highLowInt = Convert.ToInt32(highLowValue);
 
                             if (highLowInt != 0)
@@ -415,7 +415,7 @@ namespace WatchBPOffice.Decode
                             String Avg_highValue = FormatTransfer.HexToASCComb(dataAry, 52, 53);
                             String Avg_lowValue = FormatTransfer.HexToASCComb(dataAry, 54, 55);
 
-                            String Avg_highLowValue = Avg_highValue + Avg_lowValue;
+                            String Avg_highLowValue = Avg_highValue + Avg_lowValue.PadLeft(2, '0');
                             Int32 Avg_highLowInt = Convert.ToInt32(Avg_highLowValue);
 
                             if (Avg_highLowInt != 0)
@@ -475,7 +475,7 @@ namespace WatchBPOffice.Decode
                             String highValue = FormatTransfer.HexToASCComb(dataAry, 44, 45);
                             String lowValue = FormatTransfer.HexToASCComb(dataAry, 46, 47);
 
-                            String highLowValue = highValue + lowValue;
+                            String highLowValue = highValue + lowValue.PadLeft(2, '0');
                             Int32 highLowInt = Convert.ToInt32(highLowValue);
 
                             if (highLowInt != 0)
@@ -556,7 +556,7 @@ namespace WatchBPOffice.Decode
                             String Avg_highValue = FormatTransfer.HexToASCComb(dataAry, 80, 81);
                             String Avg_lowValue = FormatTransfer.HexToASCComb(dataAry, 82, 83);
 
-                            String Avg_highLowValue = Avg_highValue + Avg_lowValue;
+                            String Avg_highLowValue = Avg_highValue + Avg_lowValue.PadLeft(2, '0');
                             Int32 Avg_highLowInt = Convert.ToInt32(Avg_highLowValue);
 
                             if (Avg_highLowInt != 0)
@@ -568,6 +568,9 @@ namespace WatchBPOffice.Decode
                             {
                                 data.sIAD = Math.Abs(Convert.ToInt32(data.L_Sys) - Convert.ToInt32(data.R_Sys)).ToString("0");
                                 data.dIAD = Math.Abs(Convert.ToInt32(data.L_Dia) - Convert.ToInt32(data.R_Dia)).ToString("0");
+
+                                data.Avg_sIAD = Math.Abs(Convert.ToInt32(data.Avg_L_Sys) - Convert.ToInt32(data.Avg_R_Sys)).ToString("0");
+                                data.Avg_dIAD = Math.Abs(Convert.ToInt32(data.Avg_L_Dia) - Convert.ToInt32(data.Avg_R_Dia)).ToString("0");
                             }
                         }
                         // 186 bytes
@@ -604,7 +607,7 @@ namespace WatchBPOffice.Decode
                             String highValue = FormatTransfer.HexToASCComb(dataAry, 36, 37);
                             String lowValue = FormatTransfer.HexToASCComb(dataAry, 38, 39);
 
-                            String highLowValue = highValue + lowValue;
+                            String highLowValue = highValue + lowValue.PadLeft(2, '0');
                             Int32 highLowInt = Convert.ToInt32(highLowValue);
 
                             if (highLowInt != 0)
@@ -675,7 +678,7 @@ namespace WatchBPOffice.Decode
                             String Avg_highValue = FormatTransfer.HexToASCComb(dataAry, 64, 65);
                             String Avg_lowValue = FormatTransfer.HexToASCComb(dataAry, 66, 67);
 
-                            String Avg_highLowValue = Avg_highValue + Avg_lowValue;
+                            String Avg_highLowValue = Avg_highValue + Avg_lowValue.PadLeft(2, '0');
                             Int32 Avg_highLowInt = Convert.ToInt32(Avg_highLowValue);
 
                             if (Avg_highLowInt != 0)
@@ -739,7 +742,7 @@ namespace WatchBPOffice.Decode
                             String highValue = FormatTransfer.HexToASCComb(tempByte, 32, 33);
                             String lowValue = FormatTransfer.HexToASCComb(tempByte, 34, 35);
 
-                            String highLowValue = highValue + lowValue;
+                            String highLowValue = highValue + lowValue.PadLeft(2, '0');
                             Int32 highLowInt = Convert.ToInt32(highLowValue);
 
                             if (highLowInt != 0)
@@ -819,7 +822,7 @@ namespace WatchBPOffice.Decode
                             String Avg_highValue = FormatTransfer.HexToASCComb(tempByte, 68, 69);
                             String Avg_lowValue = FormatTransfer.HexToASCComb(tempByte, 70, 71);
 
-                            String Avg_highLowValue = Avg_highValue + Avg_lowValue;
+                            String Avg_highLowValue = Avg_highValue + Avg_lowValue.PadLeft(2, '0');
                             Int32 Avg_highLowInt = Convert.ToInt32(Avg_highLowValue);
 
                             if (Avg_highLowInt != 0)
@@ -860,7 +863,7 @@ namespace WatchBPOffice.Decode
             else
             {
                 errMsg = String.Format("Left: {0}, Right: {1}",
-                    FormatTransfer.HexToASC(dataAry, startIndex + 5),
+                    FormatTransfer.HexToASC(dataAry, startIndex, startIndex + 5),
                     FormatTransfer.HexToASC(dataAry, startIndex + 5, endIndex - 2));
 
                 return true;
