@@ -144,7 +144,7 @@ namespace WatchBPOfficeTests
         public void Bytes_that_begin_no_known_message_are_dropped()
         {
             this.Plug("BT040");
-            this.hid.usb.RaiseDataRecieved(new byte[] { 0x00, 0xF5, 0x58, 0x58, 0x58, 0x58, 0x58 });
+            Sdk.Send(this.hid, "XXXXX");
 
             this.hid.WriteCmd(WatchBPOfficeHid.CmdEnum.SelectLeftArm);
             Assert.Equal("measureType PASSPASSPASSLEARLEARLEAR", this.Next());
