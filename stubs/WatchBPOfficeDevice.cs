@@ -169,6 +169,24 @@ namespace WatchBPOffice.Stubs
         }
 
         /// <summary>
+        /// The message as input reports [0x00, 0xF0 + n, n bytes of the message, padding], n at most 9.
+        /// </summary>
+        public static List<byte[]> InputReports(string message)
+        {
+            List<byte[]> inputs = new List<byte[]>();
+            byte[] bytes = Encoding.ASCII.GetBytes(message);
+            for (int start = 0; start < bytes.Length; start += 9)
+            {
+                int n = Math.Min(9, bytes.Length - start);
+                byte[] input = new byte[64];
+                input[1] = (byte)(0xF0 + n);
+                Array.Copy(bytes, start, input, 2, n);
+                inputs.Add(input);
+            }
+            return inputs;
+        }
+
+        /// <summary>
         /// The byte sum of text, as two upper-case hex ASCII characters.
         /// </summary>
         private static string CheckSum(string text)
@@ -228,13 +246,8 @@ namespace WatchBPOffice.Stubs
             {
                 foreach (string message in this.device.Answer(report[5]))
                 {
-                    byte[] bytes = Encoding.ASCII.GetBytes(message);
-                    for (int start = 0; start < bytes.Length; start += 9)
+                    foreach (byte[] input in WatchBPOfficeDevice.InputReports(message))
                     {
-                        int n = Math.Min(9, bytes.Length - start);
-                        byte[] input = new byte[this.device.GetMaxInputReportLength()];
-                        input[1] = (byte)(0xF0 + n);
-                        Array.Copy(bytes, start, input, 2, n);
                         this.reports.Enqueue(input);
                     }
                 }

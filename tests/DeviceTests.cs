@@ -39,12 +39,8 @@ namespace WatchBPOfficeTests
         /// </summary>
         internal static void Send(WatchBPOfficeHid hid, string message)
         {
-            byte[] bytes = Encoding.ASCII.GetBytes(message);
-            for (int start = 0; start < bytes.Length; start += 9)
+            foreach (byte[] report in WatchBPOfficeDevice.InputReports(message))
             {
-                byte[] report = new byte[64];
-                report[1] = (byte)(0xF0 + Math.Min(9, bytes.Length - start));
-                Array.Copy(bytes, start, report, 2, Math.Min(9, bytes.Length - start));
                 hid.usb.RaiseDataRecieved(report);
             }
         }
