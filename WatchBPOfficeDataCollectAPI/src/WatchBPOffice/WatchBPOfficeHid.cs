@@ -3,7 +3,7 @@ namespace WatchBPOffice
     using System;
     using System.Text;
     using System.Runtime.InteropServices;
-    using WatchBPOffice.VallerixHid;
+    using WatchBPOffice.UsbHid;
     using System.Windows.Forms;
     using System.Timers;
 
@@ -13,7 +13,7 @@ namespace WatchBPOffice
     public class WatchBPOfficeHid
     {
        
-        internal VallerixHidPort usb;
+        internal UsbHidPort usb;
 
         private static System.Timers.Timer timer;
 
@@ -193,7 +193,7 @@ namespace WatchBPOffice
 
         public WatchBPOfficeHid()
         {
-            this.usb = new VallerixHidPort();
+            this.usb = new UsbHidPort();
         }
 
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)

@@ -1,4 +1,4 @@
-namespace WatchBPOffice.VallerixHid
+namespace WatchBPOffice.UsbHid
 {
     internal delegate void DataSendEventHandler(object sender, DataSendEventArgs args);
 }

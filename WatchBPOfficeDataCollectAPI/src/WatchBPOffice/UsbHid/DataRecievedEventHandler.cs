@@ -1,4 +1,4 @@
-namespace WatchBPOffice.VallerixHid
+namespace WatchBPOffice.UsbHid
 {
     internal delegate void DataRecievedEventHandler(object sender, DataRecievedEventArgs args);
 }

@@ -1,6 +1,6 @@
 using System;
 
-namespace WatchBPOffice.VallerixHid
+namespace WatchBPOffice.UsbHid
 {
     /// <summary>
     /// One input report read from the device, report ID first.

@@ -2,18 +2,18 @@ using System;
 using System.Threading;
 using HidSharp;
 
-namespace WatchBPOffice.VallerixHid
+namespace WatchBPOffice.UsbHid
 {
     /// <summary>
     /// The opened device: reads its input reports on a background thread, writes its output reports.
     /// </summary>
     internal class SpecifiedDevice
     {
-        private VallerixHidPort port;
+        private UsbHidPort port;
 
         private HidStream stream;
 
-        internal SpecifiedDevice(VallerixHidPort port, HidStream stream)
+        internal SpecifiedDevice(UsbHidPort port, HidStream stream)
         {
             this.port = port;
             this.stream = stream;

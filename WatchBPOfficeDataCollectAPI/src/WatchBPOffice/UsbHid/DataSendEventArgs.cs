@@ -1,6 +1,6 @@
 using System;
 
-namespace WatchBPOffice.VallerixHid
+namespace WatchBPOffice.UsbHid
 {
     /// <summary>
     /// One output report written to the device, report ID first.

@@ -2,12 +2,12 @@ using System;
 using System.Windows.Forms;
 using HidSharp;
 
-namespace WatchBPOffice.VallerixHid
+namespace WatchBPOffice.UsbHid
 {
     /// <summary>
     /// USB HID port of the device with VendorId and ProductId, through HidSharp.
     /// </summary>
-    internal class VallerixHidPort
+    internal class UsbHidPort
     {
         private const int WM_DEVICECHANGE = 0x0219;
 

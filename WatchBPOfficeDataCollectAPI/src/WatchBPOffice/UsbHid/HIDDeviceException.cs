@@ -1,4 +1,4 @@
-namespace WatchBPOffice.VallerixHid
+namespace WatchBPOffice.UsbHid
 {
     using System;
     using System.Runtime.InteropServices;
