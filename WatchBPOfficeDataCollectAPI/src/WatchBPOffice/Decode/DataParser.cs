@@ -196,18 +196,18 @@ namespace WatchBPOffice.Decode
 
                             //Measurement Status
                             String MeasureStatus = ascii.GetString(new Byte[] { dataAry[30], dataAry[31] });
-                            String FourBitStr = FormatTransfer.To8bit(FormatTransfer.byteToString(MeasureStatus));
+                            String EightBitStr = FormatTransfer.To8bit(FormatTransfer.HexToBinary(MeasureStatus));
 
-                            String Mode = FourBitStr[0].ToString() + FourBitStr[1].ToString();
+                            String Mode = EightBitStr[0].ToString() + EightBitStr[1].ToString();
                             data.Index.Mode = Convert.ToByte(Mode, 2).ToString();
 
-                            String Set_SYM = FourBitStr[2].ToString() + FourBitStr[3].ToString();
+                            String Set_SYM = EightBitStr[2].ToString() + EightBitStr[3].ToString();
                             data.Index.Set_SYM = Convert.ToByte(Set_SYM, 2).ToString();
 
-                            data.Index.Afib = FourBitStr[4].ToString();
-                            data.Index.PAD = FourBitStr[5].ToString();
+                            data.Index.Afib = EightBitStr[4].ToString();
+                            data.Index.PAD = EightBitStr[5].ToString();
 
-                            String MeasureTimes = FourBitStr[6].ToString() + FourBitStr[7].ToString();
+                            String MeasureTimes = EightBitStr[6].ToString() + EightBitStr[7].ToString();
                             data.Index.MeasureTimes = Convert.ToByte(MeasureTimes, 2).ToString();
 
                             //ABI
@@ -251,18 +251,18 @@ namespace WatchBPOffice.Decode
                             }
 
                             String Avg_MeasureStatus = ascii.GetString(new Byte[] { dataAry[62], dataAry[63] });
-                            String Avg_FourBitStr = FormatTransfer.To8bit(FormatTransfer.byteToString(Avg_MeasureStatus));
+                            String Avg_EightBitStr = FormatTransfer.To8bit(FormatTransfer.HexToBinary(Avg_MeasureStatus));
 
-                            String Avg_Mode = Avg_FourBitStr[0].ToString() + Avg_FourBitStr[1].ToString();
+                            String Avg_Mode = Avg_EightBitStr[0].ToString() + Avg_EightBitStr[1].ToString();
                             data.AvgIndex.Mode = Convert.ToByte(Avg_Mode, 2).ToString();
 
-                            String Avg_Set_SYM = Avg_FourBitStr[2].ToString() + Avg_FourBitStr[3].ToString();
+                            String Avg_Set_SYM = Avg_EightBitStr[2].ToString() + Avg_EightBitStr[3].ToString();
                             data.AvgIndex.Set_SYM = Convert.ToByte(Avg_Set_SYM, 2).ToString();
 
-                            data.AvgIndex.Afib = Avg_FourBitStr[4].ToString();
-                            data.AvgIndex.PAD = Avg_FourBitStr[5].ToString();
+                            data.AvgIndex.Afib = Avg_EightBitStr[4].ToString();
+                            data.AvgIndex.PAD = Avg_EightBitStr[5].ToString();
 
-                            String Avg_MeasureTimes = Avg_FourBitStr[6].ToString() + Avg_FourBitStr[7].ToString();
+                            String Avg_MeasureTimes = Avg_EightBitStr[6].ToString() + Avg_EightBitStr[7].ToString();
                             data.AvgIndex.MeasureTimes = Convert.ToByte(Avg_MeasureTimes, 2).ToString();
 
                             //check if it is right or left arm recommended
@@ -326,18 +326,18 @@ namespace WatchBPOffice.Decode
                             data.Pulse = FormatTransfer.HexToASCComb(dataAry, 20, 21);
 
                             String MeasureStatus = ascii.GetString(new Byte[] { dataAry[22], dataAry[23] });
-                            String FourBitStr = FormatTransfer.To8bit(FormatTransfer.byteToString(MeasureStatus));
+                            String EightBitStr = FormatTransfer.To8bit(FormatTransfer.HexToBinary(MeasureStatus));
 
-                            String Mode = FourBitStr[0].ToString() + FourBitStr[1].ToString();
+                            String Mode = EightBitStr[0].ToString() + EightBitStr[1].ToString();
                             data.Index.Mode = Convert.ToByte(Mode, 2).ToString();
 
-                            String Set_SYM = FourBitStr[2].ToString() + FourBitStr[3].ToString();
+                            String Set_SYM = EightBitStr[2].ToString() + EightBitStr[3].ToString();
                             data.Index.Set_SYM = Convert.ToByte(Set_SYM, 2).ToString();
 
-                            data.Index.Afib = FourBitStr[4].ToString();
-                            data.Index.PAD = FourBitStr[5].ToString();
+                            data.Index.Afib = EightBitStr[4].ToString();
+                            data.Index.PAD = EightBitStr[5].ToString();
 
-                            String MeasureTimes = FourBitStr[6].ToString() + FourBitStr[7].ToString();
+                            String MeasureTimes = EightBitStr[6].ToString() + EightBitStr[7].ToString();
                             data.Index.MeasureTimes = Convert.ToByte(MeasureTimes, 2).ToString();
 
                             //ABI
@@ -373,18 +373,18 @@ namespace WatchBPOffice.Decode
                             data.Avg_Pulse = FormatTransfer.HexToASCComb(dataAry, 44, 45);
 
                             String Avg_MeasureStatus = ascii.GetString(new Byte[] { dataAry[46], dataAry[47] });
-                            String Avg_FourBitStr = FormatTransfer.To8bit(FormatTransfer.byteToString(Avg_MeasureStatus));
+                            String Avg_EightBitStr = FormatTransfer.To8bit(FormatTransfer.HexToBinary(Avg_MeasureStatus));
 
-                            String Avg_Mode = Avg_FourBitStr[0].ToString() + Avg_FourBitStr[1].ToString();
+                            String Avg_Mode = Avg_EightBitStr[0].ToString() + Avg_EightBitStr[1].ToString();
                             data.AvgIndex.Mode = Convert.ToByte(Avg_Mode, 2).ToString();
 
-                            String Avg_Set_SYM = Avg_FourBitStr[2].ToString() + Avg_FourBitStr[3].ToString();
+                            String Avg_Set_SYM = Avg_EightBitStr[2].ToString() + Avg_EightBitStr[3].ToString();
                             data.AvgIndex.Set_SYM = Convert.ToByte(Avg_Set_SYM, 2).ToString();
 
-                            data.AvgIndex.Afib = Avg_FourBitStr[4].ToString();
-                            data.AvgIndex.PAD = Avg_FourBitStr[5].ToString();
+                            data.AvgIndex.Afib = Avg_EightBitStr[4].ToString();
+                            data.AvgIndex.PAD = Avg_EightBitStr[5].ToString();
 
-                            String Avg_MeasureTimes = Avg_FourBitStr[6].ToString() + Avg_FourBitStr[7].ToString();
+                            String Avg_MeasureTimes = Avg_EightBitStr[6].ToString() + Avg_EightBitStr[7].ToString();
                             data.AvgIndex.MeasureTimes = Convert.ToByte(Avg_MeasureTimes, 2).ToString();
 
                             //check if it is right or left arm recommended
@@ -457,18 +457,18 @@ namespace WatchBPOffice.Decode
                             data.Pulse = FormatTransfer.HexToASCComb(dataAry, 40, 41);
 
                             String MeasureStatus = ascii.GetString(new Byte[] { dataAry[42], dataAry[43] });
-                            String FourBitStr = FormatTransfer.To8bit(FormatTransfer.byteToString(MeasureStatus));
+                            String EightBitStr = FormatTransfer.To8bit(FormatTransfer.HexToBinary(MeasureStatus));
 
-                            String Mode = FourBitStr[0].ToString() + FourBitStr[1].ToString();
+                            String Mode = EightBitStr[0].ToString() + EightBitStr[1].ToString();
                             data.Index.Mode = Convert.ToByte(Mode, 2).ToString();
 
-                            String Set_SYM = FourBitStr[2].ToString() + FourBitStr[3].ToString();
+                            String Set_SYM = EightBitStr[2].ToString() + EightBitStr[3].ToString();
                             data.Index.Set_SYM = Convert.ToByte(Set_SYM, 2).ToString();
 
-                            data.Index.Afib = FourBitStr[4].ToString();
-                            data.Index.PAD = FourBitStr[5].ToString();
+                            data.Index.Afib = EightBitStr[4].ToString();
+                            data.Index.PAD = EightBitStr[5].ToString();
 
-                            String MeasureTimes = FourBitStr[6].ToString() + FourBitStr[7].ToString();
+                            String MeasureTimes = EightBitStr[6].ToString() + EightBitStr[7].ToString();
                             data.Index.MeasureTimes = Convert.ToByte(MeasureTimes, 2).ToString();
 
                             //ABI
@@ -514,18 +514,18 @@ namespace WatchBPOffice.Decode
                             data.Avg_Pulse = FormatTransfer.HexToASCComb(dataAry, 72, 73);
 
                             String Avg_MeasureStatus = ascii.GetString(new Byte[] { dataAry[74], dataAry[75] });
-                            String Avg_FourBitStr = FormatTransfer.To8bit(FormatTransfer.byteToString(Avg_MeasureStatus));
+                            String Avg_EightBitStr = FormatTransfer.To8bit(FormatTransfer.HexToBinary(Avg_MeasureStatus));
 
-                            String Avg_Mode = Avg_FourBitStr[0].ToString() + Avg_FourBitStr[1].ToString();
+                            String Avg_Mode = Avg_EightBitStr[0].ToString() + Avg_EightBitStr[1].ToString();
                             data.AvgIndex.Mode = Convert.ToByte(Avg_Mode, 2).ToString();
 
-                            String Avg_Set_SYM = Avg_FourBitStr[2].ToString() + Avg_FourBitStr[3].ToString();
+                            String Avg_Set_SYM = Avg_EightBitStr[2].ToString() + Avg_EightBitStr[3].ToString();
                             data.AvgIndex.Set_SYM = Convert.ToByte(Avg_Set_SYM, 2).ToString();
 
-                            data.AvgIndex.Afib = Avg_FourBitStr[4].ToString();
-                            data.AvgIndex.PAD = Avg_FourBitStr[5].ToString();
+                            data.AvgIndex.Afib = Avg_EightBitStr[4].ToString();
+                            data.AvgIndex.PAD = Avg_EightBitStr[5].ToString();
 
-                            String Avg_MeasureTimes = Avg_FourBitStr[6].ToString() + Avg_FourBitStr[7].ToString();
+                            String Avg_MeasureTimes = Avg_EightBitStr[6].ToString() + Avg_EightBitStr[7].ToString();
                             data.AvgIndex.MeasureTimes = Convert.ToByte(Avg_MeasureTimes, 2).ToString();
 
                             //check if it is right or left arm recommended
@@ -589,18 +589,18 @@ namespace WatchBPOffice.Decode
                             data.Pulse = FormatTransfer.HexToASCComb(dataAry, 32, 33);
 
                             String MeasureStatus = ascii.GetString(new Byte[] { dataAry[34], dataAry[35] });
-                            String FourBitStr = FormatTransfer.To8bit(FormatTransfer.byteToString(MeasureStatus));
+                            String EightBitStr = FormatTransfer.To8bit(FormatTransfer.HexToBinary(MeasureStatus));
 
-                            String Mode = FourBitStr[0].ToString() + FourBitStr[1].ToString();
+                            String Mode = EightBitStr[0].ToString() + EightBitStr[1].ToString();
                             data.Index.Mode = Convert.ToByte(Mode, 2).ToString();
 
-                            String Set_SYM = FourBitStr[2].ToString() + FourBitStr[3].ToString();
+                            String Set_SYM = EightBitStr[2].ToString() + EightBitStr[3].ToString();
                             data.Index.Set_SYM = Convert.ToByte(Set_SYM, 2).ToString();
 
-                            data.Index.Afib = FourBitStr[4].ToString();
-                            data.Index.PAD = FourBitStr[5].ToString();
+                            data.Index.Afib = EightBitStr[4].ToString();
+                            data.Index.PAD = EightBitStr[5].ToString();
 
-                            String MeasureTimes = FourBitStr[6].ToString() + FourBitStr[7].ToString();
+                            String MeasureTimes = EightBitStr[6].ToString() + EightBitStr[7].ToString();
                             data.Index.MeasureTimes = Convert.ToByte(MeasureTimes, 2).ToString();
 
                             //ABI
@@ -636,18 +636,18 @@ namespace WatchBPOffice.Decode
                             data.Avg_Pulse = FormatTransfer.HexToASCComb(dataAry, 56, 57);
 
                             String Avg_MeasureStatus = ascii.GetString(new Byte[] { dataAry[58], dataAry[59] });
-                            String Avg_FourBitStr = FormatTransfer.To8bit(FormatTransfer.byteToString(Avg_MeasureStatus));
+                            String Avg_EightBitStr = FormatTransfer.To8bit(FormatTransfer.HexToBinary(Avg_MeasureStatus));
 
-                            String Avg_Mode = Avg_FourBitStr[0].ToString() + Avg_FourBitStr[1].ToString();
+                            String Avg_Mode = Avg_EightBitStr[0].ToString() + Avg_EightBitStr[1].ToString();
                             data.AvgIndex.Mode = Convert.ToByte(Avg_Mode, 2).ToString();
 
-                            String Avg_Set_SYM = Avg_FourBitStr[2].ToString() + Avg_FourBitStr[3].ToString();
+                            String Avg_Set_SYM = Avg_EightBitStr[2].ToString() + Avg_EightBitStr[3].ToString();
                             data.AvgIndex.Set_SYM = Convert.ToByte(Avg_Set_SYM, 2).ToString();
 
-                            data.AvgIndex.Afib = Avg_FourBitStr[4].ToString();
-                            data.AvgIndex.PAD = Avg_FourBitStr[5].ToString();
+                            data.AvgIndex.Afib = Avg_EightBitStr[4].ToString();
+                            data.AvgIndex.PAD = Avg_EightBitStr[5].ToString();
 
-                            String Avg_MeasureTimes = Avg_FourBitStr[6].ToString() + Avg_FourBitStr[7].ToString();
+                            String Avg_MeasureTimes = Avg_EightBitStr[6].ToString() + Avg_EightBitStr[7].ToString();
                             data.AvgIndex.MeasureTimes = Convert.ToByte(Avg_MeasureTimes, 2).ToString();
 
                             //check if it is right or left arm recommended
@@ -724,18 +724,18 @@ namespace WatchBPOffice.Decode
                             }
 
                             String MeasureStatus = ascii.GetString(new Byte[] { tempByte[30], tempByte[31] });
-                            String FourBitStr = FormatTransfer.To8bit(FormatTransfer.byteToString(MeasureStatus));
+                            String EightBitStr = FormatTransfer.To8bit(FormatTransfer.HexToBinary(MeasureStatus));
 
-                            String Mode = FourBitStr[0].ToString() + FourBitStr[1].ToString();
+                            String Mode = EightBitStr[0].ToString() + EightBitStr[1].ToString();
                             data.Index.Mode = Convert.ToByte(Mode, 2).ToString();
 
-                            String Set_SYM = FourBitStr[2].ToString() + FourBitStr[3].ToString();
+                            String Set_SYM = EightBitStr[2].ToString() + EightBitStr[3].ToString();
                             data.Index.Set_SYM = Convert.ToByte(Set_SYM, 2).ToString();
 
-                            data.Index.Afib = FourBitStr[4].ToString();
-                            data.Index.PAD = FourBitStr[5].ToString();
+                            data.Index.Afib = EightBitStr[4].ToString();
+                            data.Index.PAD = EightBitStr[5].ToString();
 
-                            String MeasureTimes = FourBitStr[6].ToString() + FourBitStr[7].ToString();
+                            String MeasureTimes = EightBitStr[6].ToString() + EightBitStr[7].ToString();
                             data.Index.MeasureTimes = Convert.ToByte(MeasureTimes, 2).ToString();
 
                             //ABI
@@ -780,18 +780,18 @@ namespace WatchBPOffice.Decode
                             }
 
                             String Avg_MeasureStatus = ascii.GetString(new Byte[] { tempByte[62], tempByte[63] });
-                            String Avg_FourBitStr = FormatTransfer.To8bit(FormatTransfer.byteToString(Avg_MeasureStatus));
+                            String Avg_EightBitStr = FormatTransfer.To8bit(FormatTransfer.HexToBinary(Avg_MeasureStatus));
 
-                            String Avg_Mode = Avg_FourBitStr[0].ToString() + Avg_FourBitStr[1].ToString();
+                            String Avg_Mode = Avg_EightBitStr[0].ToString() + Avg_EightBitStr[1].ToString();
                             data.AvgIndex.Mode = Convert.ToByte(Avg_Mode, 2).ToString();
 
-                            String Avg_Set_SYM = Avg_FourBitStr[2].ToString() + Avg_FourBitStr[3].ToString();
+                            String Avg_Set_SYM = Avg_EightBitStr[2].ToString() + Avg_EightBitStr[3].ToString();
                             data.AvgIndex.Set_SYM = Convert.ToByte(Avg_Set_SYM, 2).ToString();
 
-                            data.AvgIndex.Afib = Avg_FourBitStr[4].ToString();
-                            data.AvgIndex.PAD = Avg_FourBitStr[5].ToString();
+                            data.AvgIndex.Afib = Avg_EightBitStr[4].ToString();
+                            data.AvgIndex.PAD = Avg_EightBitStr[5].ToString();
 
-                            String Avg_MeasureTimes = Avg_FourBitStr[6].ToString() + Avg_FourBitStr[7].ToString();
+                            String Avg_MeasureTimes = Avg_EightBitStr[6].ToString() + Avg_EightBitStr[7].ToString();
                             data.AvgIndex.MeasureTimes = Convert.ToByte(Avg_MeasureTimes, 2).ToString();
 
                             //check if it is right or left arm recommended

@@ -67,21 +67,20 @@ namespace WatchBPOffice.Decode
             return _8bit;
         }
 
-        internal static string byteToString(byte byte4)
+        internal static string ByteToBinary(byte value)
         {
-            string a = Convert.ToString(byte4, 2);
-            return a;
+            return Convert.ToString(value, 2);
         }
 
-        internal static string byteToString(string data)
+        internal static string HexToBinary(string data)
         {
             int a = Convert.ToInt32(data, 16);
 
-            byte byte4 = Convert.ToByte(a);
+            byte value = Convert.ToByte(a);
 
-            string sAmp1 = Convert.ToString(byte4, 2);
+            string binary = Convert.ToString(value, 2);
 
-            return sAmp1;
+            return binary;
 
         }
 
