@@ -21,9 +21,9 @@ namespace WatchBPOffice
 
             if (watchBPOfficeHid.ByteArySize == 30)
             {
-                string returnMsg_1 = FormatTransfer.HexToASC(rawData, watchBPOfficeHid.ByteArySize);
+                string returnMsg = FormatTransfer.HexToASC(rawData, watchBPOfficeHid.ByteArySize);
 
-                if (returnMsg_1.IndexOf("Err") != -1)
+                if (returnMsg.IndexOf("Err") != -1)
                 {
                     DataParser.ParseErr(rawData, 0, 10, out str);
                     watchBPOfficeHid.Initiation();
@@ -34,9 +34,9 @@ namespace WatchBPOffice
 
             if (watchBPOfficeHid.ByteArySize == 42)
             {
-                string returnMsg_1 = FormatTransfer.HexToASC(rawData, watchBPOfficeHid.ByteArySize);
+                string returnMsg = FormatTransfer.HexToASC(rawData, watchBPOfficeHid.ByteArySize);
 
-                if (returnMsg_1.IndexOf("Err") != -1)
+                if (returnMsg.IndexOf("Err") != -1)
                 {
                     DataParser.ParseErr(rawData, 12, 22, out str);
                     watchBPOfficeHid.Initiation();
@@ -45,9 +45,9 @@ namespace WatchBPOffice
 
             if (watchBPOfficeHid.ByteArySize == 174)
             {
-                string returnMsg_1 = FormatTransfer.HexToASC(rawData, 12);
+                string returnMsg = FormatTransfer.HexToASC(rawData, 12);
 
-                if (returnMsg_1 != "PASSPASSPASS" && returnMsg_1.IndexOf("DATA") != -1)
+                if (returnMsg != "PASSPASSPASS" && returnMsg.IndexOf("DATA") != -1)
                 {
                     DataParser.ParseData(rawData, 4, 58, watchBPOfficeHid.ByteArySize, out data);
                     watchBPOfficeHid.Flags.isData = true;

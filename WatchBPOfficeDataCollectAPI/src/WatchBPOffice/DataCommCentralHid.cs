@@ -21,7 +21,7 @@ namespace WatchBPOffice
 
             if (watchBPOfficeHid.ByteArySize == 36)
             {
-                string returnMsg_1 = FormatTransfer.HexToASC(rawData, watchBPOfficeHid.ByteArySize);
+                string returnMsg = FormatTransfer.HexToASC(rawData, watchBPOfficeHid.ByteArySize);
 
                 if (FormatTransfer.HexToASC(rawData, 3) == "Err")
                 {
@@ -33,9 +33,9 @@ namespace WatchBPOffice
             }
             if (watchBPOfficeHid.ByteArySize == 48)
             {
-                string returnMsg_1 = FormatTransfer.HexToASC(rawData, watchBPOfficeHid.ByteArySize);
+                string returnMsg = FormatTransfer.HexToASC(rawData, watchBPOfficeHid.ByteArySize);
 
-                if (returnMsg_1.IndexOf("Err") != -1)
+                if (returnMsg.IndexOf("Err") != -1)
                 {
                     DataParser.ParseErr(rawData, 12, 24, out str);
                     watchBPOfficeHid.Initiation();
@@ -46,9 +46,9 @@ namespace WatchBPOffice
 
             if (watchBPOfficeHid.ByteArySize == 222)
             {
-                string returnMsg_1 = FormatTransfer.HexToASC(rawData, 12);
+                string returnMsg = FormatTransfer.HexToASC(rawData, 12);
 
-                if (returnMsg_1 != "PASSPASSPASS" && returnMsg_1.IndexOf("DATA") != -1)
+                if (returnMsg != "PASSPASSPASS" && returnMsg.IndexOf("DATA") != -1)
                 {
                     DataParser.ParseData(rawData, 4, 74, watchBPOfficeHid.ByteArySize, out data);
                     watchBPOfficeHid.Flags.isData = true;
@@ -60,9 +60,9 @@ namespace WatchBPOffice
 
             if (watchBPOfficeHid.ByteArySize == 234)
             {
-                string returnMsg_1 = FormatTransfer.HexToASC(rawData, 24);
+                string returnMsg = FormatTransfer.HexToASC(rawData, 24);
 
-                if (returnMsg_1.IndexOf("OVER") == -1)
+                if (returnMsg.IndexOf("OVER") == -1)
                 {
                     DataParser.ParseData(rawData, 16, 86, watchBPOfficeHid.ByteArySize, out data);
                     watchBPOfficeHid.Flags.isData = true;

@@ -375,13 +375,13 @@ namespace WatchBPOffice
         /// <param name="RawDataByteAry"></param>
         private void GetByteNeedReceive(Byte[] RawDataByteAry)
         {
-            String meassureType = string.Empty;
+            String header = string.Empty;
 
             for (int F = 1; F < 10; F++)
             {
-                meassureType = "F" + F;
+                header = "F" + F;
 
-                if (String.Format("{0:X2}", RawDataByteAry[1], 16) == meassureType)
+                if (String.Format("{0:X2}", RawDataByteAry[1]) == header)
                 {
                     for (int n = 2; n < F + 2 ; n++)
                     {
