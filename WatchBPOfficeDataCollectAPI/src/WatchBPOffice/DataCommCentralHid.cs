@@ -21,8 +21,6 @@ namespace WatchBPOffice
 
             if (watchBPOfficeHid.ByteArySize == 36)
             {
-                string returnMsg = FormatTransfer.HexToASC(rawData, watchBPOfficeHid.ByteArySize);
-
                 if (FormatTransfer.HexToASC(rawData, 3) == "Err")
                 {
                     DataParser.ParseErr(rawData, 0, 12, out str);

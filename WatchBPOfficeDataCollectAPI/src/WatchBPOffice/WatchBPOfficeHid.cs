@@ -858,7 +858,7 @@ namespace WatchBPOffice
                     /* Get WatchBPOffice10 device firmware version */
                     case CmdEnum.RequestDeviceVer:
 
-                        this.usb.SpecifiedDevice.SendData(DoCommand((byte)0x3E));//連續發送
+                        this.usb.SpecifiedDevice.SendData(DoCommand(0x3E));//連續發送
                         System.Threading.Thread.Sleep(100);
                         break;
 
@@ -872,48 +872,48 @@ namespace WatchBPOffice
                                 break;
                             }
                         }
-                        this.usb.SpecifiedDevice.SendData(DoCommand((byte)0x21));//連續發送
+                        this.usb.SpecifiedDevice.SendData(DoCommand(0x21));//連續發送
                         System.Threading.Thread.Sleep(200);
                         break;
 
                     /* Select Left arm */
                     case CmdEnum.SelectLeftArm:
-                        this.usb.SpecifiedDevice.SendData(DoCommand((byte)0x30));//連續發送
+                        this.usb.SpecifiedDevice.SendData(DoCommand(0x30));//連續發送
                         System.Threading.Thread.Sleep(100);
                         break;
 
                     /* Select Right arm*/
                     case CmdEnum.SelectRightArm:
-                        this.usb.SpecifiedDevice.SendData(DoCommand((byte)0x31));//連續發送
+                        this.usb.SpecifiedDevice.SendData(DoCommand(0x31));//連續發送
                         System.Threading.Thread.Sleep(100);
                         break;
 
                     /* Select Wrist */
                     case CmdEnum.SelectScreen:
-                        this.usb.SpecifiedDevice.SendData(DoCommand((byte)0x32));//連續發送
+                        this.usb.SpecifiedDevice.SendData(DoCommand(0x32));//連續發送
                         System.Threading.Thread.Sleep(100);
                         break;
 
                     /* Select ABI */
                     case CmdEnum.SelectABI:
-                        this.usb.SpecifiedDevice.SendData(DoCommand((byte)0x35));//連續發送
+                        this.usb.SpecifiedDevice.SendData(DoCommand(0x35));//連續發送
                         System.Threading.Thread.Sleep(100);
                         break;
 
                     /* Critical system control */
                     case CmdEnum.Start:
-                        this.usb.SpecifiedDevice.SendData(DoCommand((byte)0x25));//連續發送
+                        this.usb.SpecifiedDevice.SendData(DoCommand(0x25));//連續發送
                         System.Threading.Thread.Sleep(100);
                         break;
 
                     /* Critical system control */
                     case CmdEnum.HideData://單發
-                        this.usb.SpecifiedDevice.SendData(DoCommand((byte)0x33));
+                        this.usb.SpecifiedDevice.SendData(DoCommand(0x33));
                         System.Threading.Thread.Sleep(100);
                         break;
                     /* Critical system control */
                     case CmdEnum.CancelHideData://單發
-                        this.usb.SpecifiedDevice.SendData(DoCommand((byte)0x34));
+                        this.usb.SpecifiedDevice.SendData(DoCommand(0x34));
                         System.Threading.Thread.Sleep(100);
                         break;
 

@@ -22,7 +22,7 @@ namespace WatchBPOffice.Decode
             {
                 for (int i = startIndex; i <= endIndex - 3; i++)
                 {
-                    sum += (Byte)(DataAry[i]);
+                    sum += DataAry[i];
                 }
             }
             catch (Exception)
@@ -31,7 +31,6 @@ namespace WatchBPOffice.Decode
             }
 
 
-            Encoding ascii = Encoding.ASCII;
             char[] ReadSUMString = String.Format("{0:X2}", sum).ToCharArray();
             char[] ReadSUMChar = { ReadSUMString[ReadSUMString.Length - 2], ReadSUMString[ReadSUMString.Length - 1] };
             Byte[] ReadSUMByte = ascii.GetBytes(ReadSUMChar);
@@ -160,10 +159,9 @@ namespace WatchBPOffice.Decode
             }
             else
             {
-                data = new Data();
                 switch (startIndex)
                 {
-                    case 04:
+                    case 4:
                         // 222 bytes
                         if (dataSize == 222)
                         {

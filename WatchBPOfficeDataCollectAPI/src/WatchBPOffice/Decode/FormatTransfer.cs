@@ -55,7 +55,7 @@ namespace WatchBPOffice.Decode
 
             if (a.Length != 8)
             {
-                for (int i = a.Length, j = 0; i < 8; i++, j++)
+                for (int i = a.Length; i < 8; i++)
                 {
                     _8bit += "0";
                 }
