@@ -46,7 +46,7 @@ namespace WatchBPOffice
             {
                 string returnMsg = FormatTransfer.HexToASC(rawData, 12);
 
-                if (returnMsg != "PASSPASSPASS" && returnMsg.IndexOf("DATA") != -1)
+                if (returnMsg != WatchBPOfficeHid.Ack && returnMsg.IndexOf("DATA") != -1)
                 {
                     DataParser.ParseData(rawData, 4, 74, watchBPOfficeHid.ByteArySize, out data);
                     watchBPOfficeHid.Flags.isData = true;
