@@ -189,7 +189,7 @@ namespace WatchBPOffice.Stubs
         /// <summary>
         /// The byte sum of text, as two upper-case hex ASCII characters.
         /// </summary>
-        private static string CheckSum(string text)
+        internal static string CheckSum(string text)
         {
             byte sum = 0;
             foreach (byte b in Encoding.ASCII.GetBytes(text))

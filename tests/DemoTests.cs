@@ -64,6 +64,14 @@ namespace WatchBPOfficeTests
             this.Get<Button>("btn_version").Enabled = true;
             this.form.Show();
 
+            Form box = null;
+            System.Windows.Forms.Timer close = new System.Windows.Forms.Timer { Interval = 200 };
+            close.Tick += (sender, e) => { close.Stop(); box = Application.OpenForms[Application.OpenForms.Count - 1]; box.Close(); };
+            close.Start();
+            this.Get<Button>("btn_version").PerformClick();
+            close.Stop();
+            Assert.True(box != null && box != this.form, "no box for Step 1 without a monitor");
+
             this.Plug(new WatchBPOfficeDevice { Name = "BT040", Reading = DecodeTests.CentralReading });
             Assert.Equal("USB connected!", status.Text);
 

@@ -93,6 +93,7 @@ namespace WatchBPOfficeTests
             this.Plug(null);
             Assert.Equal(new int[] { 1, 1 }, new int[] { arrived, removed });
             Assert.False(this.hid.CanCommunication);
+            Assert.Throws<NullReferenceException>(() => this.hid.WriteCmd(WatchBPOfficeHid.CmdEnum.RequestDeviceVer));
         }
 
         [Fact]
@@ -137,10 +138,12 @@ namespace WatchBPOfficeTests
         }
 
         [Fact]
-        public void Bytes_that_begin_no_known_message_are_dropped()
+        public void Bytes_that_begin_no_known_message_or_fail_to_decode_are_dropped()
         {
             this.Plug("BT040");
             Sdk.Send(this.hid, "XXXXX");
+            string values = "Er" + WatchBPOfficeDevice.DataFrame("BT040", DecodeTests.CentralReading, "RIAR").Substring(6, 66);
+            Sdk.Send(this.hid, ("DATA" + values + WatchBPOfficeDevice.CheckSum(values)).PadRight(222, '\0'));
 
             this.hid.WriteCmd(WatchBPOfficeHid.CmdEnum.SelectLeftArm);
             Assert.Equal("measureType PASSPASSPASSLEARLEARLEAR", this.Next());

@@ -362,7 +362,7 @@ namespace WatchBPOffice
             }
             catch (Exception)
             {
-
+                this.Initiation();
             }
             isTimeOut = false;
         }
@@ -923,7 +923,7 @@ namespace WatchBPOffice
             }
             catch (NullReferenceException)
             {
-
+                throw;
             }
 
         }

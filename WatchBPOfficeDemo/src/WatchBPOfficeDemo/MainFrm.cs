@@ -271,7 +271,14 @@ namespace WatchBPOfficeDemo
 
         private void btn_version_Click(object sender, EventArgs e)
         {
-            watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.RequestDeviceVer);
+            try
+            {
+                watchBPOfficeHid.WriteCmd(WatchBPOfficeHid.CmdEnum.RequestDeviceVer);
+            }
+            catch (NullReferenceException)
+            {
+                MessageBox.Show("Please connect WatchBP Office.");
+            }
         }
 
         private void btn_decode_Click(object sender, EventArgs e)
